@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace ProjectAsteroid
+{
+    [CreateAssetMenu(fileName = "EnemyData", menuName = "NPC/Enemy")]
+    public class EnemyData : NPCData
+    {
+ 
+
+    }
+}
