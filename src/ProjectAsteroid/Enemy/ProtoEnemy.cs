@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace ProjectAsteroid
+{
+    public class ProtoEnemy : MonoBehaviour
+    {
+    }
+}
