@@ -109,7 +109,7 @@ namespace UnityEngine
 
         internal bool Contains(Vector3 point)
         {
-            return min.x < point.x && point.x < max.x && min.y < point.y && point.y < max.y && min.z < point.z && point.z < max.z;
+            return min.x <= point.x && point.x <= max.x && min.y <= point.y && point.y <= max.y && min.z <= point.z && point.z <= max.z;
         }
 
         internal bool Intersects(Bounds other)
