@@ -61,16 +61,18 @@ namespace ProjectAsteroid
             var flags = new[] { ("W", actions.MoveForward), ("S", actions.MoveBack), ("D", actions.MoveRight), ("A", actions.MoveLeft), ("Jump", actions.Jump),
                 ("Crouch", actions.Crouch), ("Dodge", actions.Dodge), ("Fire", actions.FireEnergy) };
             int platforms = Object.FindObjectsOfType<Transform>().Count(t => t.gameObject.name == "Platform(Clone)");
-            return $"{frame,3} pos {level.Player.transform.position} heading {Yaw(level.Player.transform.forward):F0} pitch {0 - MathF.Asin(pivot.y) * Mathf.Rad2Deg:F0} yaw {Yaw(pivot):F0}"
+            return $"{frame,3} pos {level.Player.transform.position} heading {Yaw(level.Player.transform.forward):F0} pitch {Pitch(pivot):F0} yaw {Yaw(pivot):F0}"
                 + $" grounded {actions.IsGrounded} ceiling {actions.IsCeiling} flags [{string.Join(",", flags.Where(f => f.Item2).Select(f => f.Item1))}]"
                 + $" platforms {level.Abilities.CurrentNumPlatform} summoned {platforms} shots {Object.FindObjectsOfType<EnergyProjectile>().Length}"
                 + $" enemy {(Object.FindObjectsOfType<ProtoEnemy>().Any() ? "alive" : "gone")} health {level.Stats.Health} moving {level.MovingPlatform.transform.position.x:F2}"
                 + $" flip {Roll(level.Flip.transform):F1} rotato {Roll(level.Rotator.transform):F1}";
         }
 
-        private static float Yaw(Vector3 forward) => MathF.Atan2(forward.x, forward.z) * Mathf.Rad2Deg;
+        public static float Yaw(Vector3 forward) => MathF.Atan2(forward.x, forward.z) * Mathf.Rad2Deg;
 
-        private static float Roll(Transform platform)
+        public static float Pitch(Vector3 forward) => 0 - MathF.Asin(forward.y) * Mathf.Rad2Deg;
+
+        public static float Roll(Transform platform)
         {
             Vector3 right = platform.rotation * Vector3.right;
             return MathF.Atan2(right.y, right.x) * Mathf.Rad2Deg;

@@ -46,8 +46,8 @@ namespace ProjectAsteroid.Tests
             Run("MouseX=5 MouseY=-5");
             Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
             Assert.False(Cursor.visible);
-            Assert.Equal(10, Yaw(level.Pivot.forward), 3);
-            Assert.Equal(10, Pitch(level.Pivot.forward), 3);
+            Assert.Equal(10, Program.Yaw(level.Pivot.forward), 3);
+            Assert.Equal(10, Program.Pitch(level.Pivot.forward), 3);
             Transform camera = Object.FindObjectsOfType<CharacterCameraController>()[0].transform;
             Vector3 toPivot = level.Pivot.position - camera.position;
             Assert.Equal(0, (camera.forward - toPivot * (1 / toPivot.magnitude)).magnitude, 3);
@@ -57,13 +57,13 @@ namespace ProjectAsteroid.Tests
         public void PitchStopsAtItsClampsAndThePlayerTurnsOnlyWhileMoving()
         {
             Run("MouseY=-100");
-            Assert.Equal(60, Pitch(level.Pivot.forward), 3);
+            Assert.Equal(60, Program.Pitch(level.Pivot.forward), 3);
             Run("MouseY=100");
-            Assert.Equal(-40, Pitch(level.Pivot.forward), 3);
+            Assert.Equal(-40, Program.Pitch(level.Pivot.forward), 3);
             Run("MouseX=4.5", 10);
-            Assert.Equal(0, Yaw(level.Player.transform.forward), 3);
+            Assert.Equal(0, Program.Yaw(level.Player.transform.forward), 3);
             Run("W", 50);
-            Assert.Equal(90, Yaw(level.Player.transform.forward), 2);
+            Assert.Equal(90, Program.Yaw(level.Player.transform.forward), 2);
         }
 
         [Fact]
@@ -181,8 +181,8 @@ namespace ProjectAsteroid.Tests
             }).ToArray();
             Assert.InRange(xs.Min(), -2.11f, -1.99f);
             Assert.InRange(xs.Max(), 1.99f, 2.11f);
-            Assert.Equal(90, Roll(level.Flip.transform), 2);
-            Assert.Equal(60, Roll(level.Rotator.transform), 2);
+            Assert.Equal(90, Program.Roll(level.Flip.transform), 2);
+            Assert.Equal(60, Program.Roll(level.Rotator.transform), 2);
         }
 
         [Fact]
@@ -213,16 +213,6 @@ namespace ProjectAsteroid.Tests
         }
 
         private Transform[] Platforms() => Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.name == "Platform(Clone)").ToArray();
-
-        private static float Yaw(Vector3 forward) => MathF.Atan2(forward.x, forward.z) * Mathf.Rad2Deg;
-
-        private static float Pitch(Vector3 forward) => -MathF.Asin(forward.y) * Mathf.Rad2Deg;
-
-        private static float Roll(Transform platform)
-        {
-            Vector3 right = platform.rotation * Vector3.right;
-            return MathF.Atan2(right.y, right.x) * Mathf.Rad2Deg;
-        }
 
         private static string Capture(Action action)
         {

@@ -8,6 +8,8 @@ namespace UnityEngine
         private readonly Dictionary<string, StateMachineBehaviour[]> states = new Dictionary<string, StateMachineBehaviour[]>();
         private string current;
 
+        private StateMachineBehaviour[] Current => current == null ? new StateMachineBehaviour[0] : states[current];
+
         public void AddState(string stateName, params StateMachineBehaviour[] behaviours)
         {
             states[stateName] = behaviours;
@@ -15,13 +17,13 @@ namespace UnityEngine
 
         public void Play(string stateName)
         {
-            foreach (StateMachineBehaviour behaviour in current == null ? new StateMachineBehaviour[0] : states[current])
+            foreach (StateMachineBehaviour behaviour in Current)
             {
                 behaviour.OnStateExit(this, new AnimatorStateInfo(), 0);
             }
 
             current = stateName;
-            foreach (StateMachineBehaviour behaviour in states[current])
+            foreach (StateMachineBehaviour behaviour in Current)
             {
                 behaviour.OnStateEnter(this, new AnimatorStateInfo(), 0);
             }
@@ -29,7 +31,7 @@ namespace UnityEngine
 
         internal void UpdateState()
         {
-            foreach (StateMachineBehaviour behaviour in current == null ? new StateMachineBehaviour[0] : states[current])
+            foreach (StateMachineBehaviour behaviour in Current)
             {
                 behaviour.OnStateUpdate(this, new AnimatorStateInfo(), 0);
             }

@@ -133,12 +133,9 @@ namespace UnityEngine
 
         private static void Send(GameObject target, string message, object argument)
         {
-            foreach (MonoBehaviour behaviour in target.components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour behaviour in target.components.OfType<MonoBehaviour>().Where(_ => scene.Contains(target)).ToList())
             {
-                if (scene.Contains(target))
-                {
-                    Send(behaviour, message, argument);
-                }
+                Send(behaviour, message, argument);
             }
         }
 
