@@ -215,12 +215,9 @@ namespace ProjectAsteroid
         }
         #endregion
 
-        public GameObject CreateEdgeSphere(Vector3 spherePostion)
+        public GameObject CreateEdgeSphere(Vector3 spherePosition)
         {
-            GameObject ray = Instantiate(raycastEdgeSphere, spherePostion, Quaternion.identity);
-
-
-            return ray;
+            return Instantiate(raycastEdgeSphere, spherePosition, Quaternion.identity);
         }
     }
 }
