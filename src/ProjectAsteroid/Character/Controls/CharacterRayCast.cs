@@ -12,7 +12,7 @@ namespace ProjectAsteroid
         [SerializeField]
         private CharacterActionsData characterActions;
 
-        private CapsuleCollider CapsuleCollider;
+        private CapsuleCollider capsuleCollider;
 
         private float front;
         private float back;
@@ -137,14 +137,14 @@ namespace ProjectAsteroid
 
         void GetColliderPositions()
         {
-            CapsuleCollider = GetComponent<CapsuleCollider>();
+            capsuleCollider = GetComponent<CapsuleCollider>();
 
-            front = CapsuleCollider.bounds.center.z + CapsuleCollider.bounds.extents.z;
-            back = CapsuleCollider.bounds.center.z - CapsuleCollider.bounds.extents.z;
-            left = CapsuleCollider.bounds.center.x - CapsuleCollider.bounds.extents.x;
-            right = CapsuleCollider.bounds.center.x + CapsuleCollider.bounds.extents.x;
-            bottom = CapsuleCollider.bounds.center.y - CapsuleCollider.bounds.extents.y;
-            top = CapsuleCollider.bounds.center.y + CapsuleCollider.bounds.extents.y;
+            front = capsuleCollider.bounds.center.z + capsuleCollider.bounds.extents.z;
+            back = capsuleCollider.bounds.center.z - capsuleCollider.bounds.extents.z;
+            left = capsuleCollider.bounds.center.x - capsuleCollider.bounds.extents.x;
+            right = capsuleCollider.bounds.center.x + capsuleCollider.bounds.extents.x;
+            bottom = capsuleCollider.bounds.center.y - capsuleCollider.bounds.extents.y;
+            top = capsuleCollider.bounds.center.y + capsuleCollider.bounds.extents.y;
         }
 
         private void AssignRayDistances()
