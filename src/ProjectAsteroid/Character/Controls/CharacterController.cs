@@ -28,7 +28,7 @@ namespace ProjectAsteroid
                 characterAbilities.CurrentNumPlatform = characterAbilities.MaxNumPlatform;
             }
 
-            if ((collision.gameObject.name).Equals("MovingPlatform"))
+            if (collision.gameObject.name.Equals("MovingPlatform"))
             {
 
                 transform.parent = collision.transform;
@@ -37,7 +37,7 @@ namespace ProjectAsteroid
 
         void OnCollisionExit(Collision collision)
         {
-            if ((collision.gameObject.name).Equals("MovingPlatform"))
+            if (collision.gameObject.name.Equals("MovingPlatform"))
             {
               
                     transform.parent = null;
